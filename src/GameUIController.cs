@@ -27,7 +27,14 @@ public class GameUIController : MonoBehaviour
 
     void Start ()
 	{
-
+        if (GameSettings.Instance.controlsType == ControlsType.Accelerometer)
+        {
+            SelectAcceleration();
+        }
+        else
+        {
+            SelectSimpleControls();
+        }
     }
 	
 	void Update ()
