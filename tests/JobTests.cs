@@ -173,7 +173,7 @@ public class JobTests
 
     [Theory]
     [InlineData("SelectAcceleration", "AccelerometerControls", "SimpleControls")]
-    [InlineData("CloseControlsChooser", "SimpleControls", "AccelerometerControls")]
+    [InlineData("SelectSimpleControls", "SimpleControls", "AccelerometerControls")]
     public void TheMenusControlsChoiceIsTheSetTheGameShows(string choice, string shown, string hidden)
     {
         Program.Menu();
