@@ -32,6 +32,13 @@ public class JobTests
         return output;
     }
 
+    static void LoadCarAndStartEngine()
+    {
+        Send("Select", "Load");
+        Frames(1);
+        Send("Game", "Engine");
+    }
+
     /// <summary>
     /// The game with the first car loaded and the engine started, the car shown once the clip ends.
     /// </summary>
@@ -39,9 +46,7 @@ public class JobTests
     {
         Program.Game();
         Frames(1);
-        Send("Select", "Load");
-        Frames(1);
-        Send("Game", "Engine");
+        LoadCarAndStartEngine();
         Frames(65);
         var car = Get("Car").GetComponent<CarController>();
         car.CurrentSpeed = speed;
@@ -78,9 +83,7 @@ public class JobTests
     {
         Program.Game();
         Frames(1);
-        Send("Select", "Load");
-        Frames(1);
-        Send("Game", "Engine");
+        LoadCarAndStartEngine();
         Assert.Equal("LeverOn", Get("Lever").GetComponent<UI2DSprite>().sprite2D.name);
         Assert.True(SoundPlayer.Instance.oneShotSoundsSource.isPlaying);
         Frames(55);
@@ -158,9 +161,7 @@ public class JobTests
         Assert.Equal("0", Text("Best"));
         Send("Play", "OnClick");
         Frames(2);
-        Send("Select", "Load");
-        Frames(1);
-        Send("Game", "Engine");
+        LoadCarAndStartEngine();
         Frames(65);
         Get("Car").GetComponent<CarController>().CurrentSpeed = 100;
         GameScript.Instance.fuel = 0.05f;

@@ -47,13 +47,13 @@ namespace UnityEngine
             if (dot < 0)
             {
                 dot = -dot;
-                wb = -t;
+                b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
             }
             if (dot < 0.9995)
             {
                 double angle = System.Math.Acos(dot), sin = System.Math.Sin(angle);
                 wa = System.Math.Sin((1 - t) * angle) / sin;
-                wb = System.Math.Sign(wb) * System.Math.Sin(t * angle) / sin;
+                wb = System.Math.Sin(t * angle) / sin;
             }
             var q = new Quaternion((float)(a.x * wa + b.x * wb), (float)(a.y * wa + b.y * wb), (float)(a.z * wa + b.z * wb), (float)(a.w * wa + b.w * wb));
             float n = (float)System.Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
