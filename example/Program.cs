@@ -66,7 +66,6 @@ public static class Program
         sound.loopSoundSource = sound.gameObject.AddComponent<AudioSource>();
         sound.sources = new[] { sound.oneShotSoundsSource, sound.loopSoundSource };
         var ui = Make<GameUIController>("UI");
-        ui.speedometerAngles = new Vector2(132, -132);
         var game = Make<GameScript>("Game");
         var select = Make<SelectLevel>("Select");
         var route = Make<WaypointRoute>("Route");

@@ -14,14 +14,14 @@ public class GameUIController : MonoBehaviour
 
     public Transform speedometerSprite;
     private Vector3 speedometerRotation;
-    public Vector2 speedometerAngles = new Vector2(-132,132);
+    public Vector2 speedometerAngles = new Vector2(132,-132);
 
     public float nStep = 0.5f;
 
     void Awake()
     {
         Instance = this;
-        // The needle starts at the x angle, -132 by default.
+        // The needle starts at the x angle, 132 by default.
         speedometerRotation = new Vector3(0,0,speedometerAngles.x);
     }
 

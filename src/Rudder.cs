@@ -17,7 +17,7 @@ public class Rudder : MonoBehaviour {
         // The wheel turns by twice the car's steer angle, mirrored. A 15 degree steer shows as -30
         // degrees.
         Quaternion target = Quaternion.Euler(0, 0, -2f * gs.carController.CurrentSteerAngle);
-        rudder.transform.rotation = Quaternion.Slerp(transform.rotation, target, Time.deltaTime * smooth);
+        rudder.transform.rotation = Quaternion.Slerp(rudder.transform.rotation, target, Time.deltaTime * smooth);
         
     }
 }

@@ -213,13 +213,21 @@ public class JobTests
         Assert.Equal(0.05f, axis.GetValue, 4);
     }
 
-    [Fact]
-    public void SteeringWheelTurnsTowardTwiceTheSteerAngleMirrored()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void SteeringWheelTurnsTowardTwiceTheSteerAngleMirrored(bool spriteOnChild)
     {
         Drive(0, 0, 15);
+        var wheel = Get("Wheel").GetComponent<Rudder>();
+        if (spriteOnChild)
+        {
+            var sprite = new GameObject("WheelSprite");
+            sprite.transform.parent = wheel.transform;
+            wheel.rudder = sprite.AddComponent<UI2DSprite>();
+        }
         Frames(120);
-        var wheel = Get("Wheel").transform.rotation;
-        Assert.Equal(Quaternion.Euler(0, 0, -30).z, wheel.z, 3);
+        Assert.Equal(Quaternion.Euler(0, 0, -30).z, wheel.rudder.transform.rotation.z, 3);
     }
 
     [Fact]
