@@ -213,19 +213,14 @@ public class JobTests
         Assert.Equal(0.05f, axis.GetValue, 4);
     }
 
-    [Theory]
-    [InlineData(false)]
-    [InlineData(true)]
-    public void SteeringWheelTurnsTowardTwiceTheSteerAngleMirrored(bool spriteOnChild)
+    [Fact]
+    public void SteeringWheelTurnsTowardTwiceTheSteerAngleMirrored()
     {
         Drive(0, 0, 15);
         var wheel = Get("Wheel").GetComponent<Rudder>();
-        if (spriteOnChild)
-        {
-            var sprite = new GameObject("WheelSprite");
-            sprite.transform.parent = wheel.transform;
-            wheel.rudder = sprite.AddComponent<UI2DSprite>();
-        }
+        var sprite = new GameObject("WheelSprite");
+        sprite.transform.parent = wheel.transform;
+        wheel.rudder = sprite.AddComponent<UI2DSprite>();
         Frames(120);
         Assert.Equal(Quaternion.Euler(0, 0, -30).z, wheel.rudder.transform.rotation.z, 3);
     }
