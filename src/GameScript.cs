@@ -49,8 +49,8 @@ public class GameScript : MonoBehaviour {
     {
         Instance = this;
 
-        // -1 is Unity's SleepTimeout.NeverSleep, so the screen stays on during play.
-        Screen.sleepTimeout = -1;
+        // The screen stays on during play.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // The game stays paused until Open sets timeScale back to 1.
         Time.timeScale = 0;
     }
