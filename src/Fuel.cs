@@ -23,7 +23,7 @@ public class Fuel : MonoBehaviour {
 		else if(transform.position.y >= 1.9f) direction = Vector3.down;
 
 		transform.Translate(direction * Time.deltaTime * speed);
-		transform.Rotate (new Vector3(0,1,0), 100f * Time.deltaTime * speed);
+		transform.Rotate (Vector3.up, 100f * Time.deltaTime * speed);
 	}
 
 	void OnTriggerEnter(Collider col)
