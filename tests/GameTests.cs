@@ -7,9 +7,9 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
-    public JobTests()
+    public GameTests()
     {
         PlayerLoop.Clear();
         PlayerLoop.levels["Menu"] = Program.Menu;
